@@ -19,6 +19,14 @@ namespace CyraRel
         /// OnPaint.
         /// </summary>
         private int bubbleFrame;
+        public Form1()
+        {
+            InitializeComponent();
+            Load += async (s, e) => await AnimateBubbleAsync();
+            InstallBtn.Click += async (s, e) => await Action(InstallBtn.Text);
+            UninstallBtn.Click += async (s, e) => await Action(UninstallBtn.Text);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             // Without the launcher file only install is offered, so settings and uninstall are
