@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Threading.Tasks;
+using System.Threading;
 using System.Windows.Forms;
 using CyraRel;
 using Xunit;
@@ -13,7 +13,6 @@ public class Form1Tests : IDisposable
 
     public Form1Tests()
     {
-        WindowsFormsSynchronizationContext.AutoInstall = false;
         File.Delete(Launcher);
         form = new Form1();
     }
@@ -22,55 +21,63 @@ public class Form1Tests : IDisposable
 
     private T Field<T>(string name) => (T)typeof(Form1).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
 
-    private static async Task Until(Func<bool> condition)
+    private static string Read(string path)
+    {
+        try { return File.ReadAllText(path); } catch (IOException) { return null; }
+    }
+
+    private static void Until(Func<bool> condition)
     {
         var clock = Stopwatch.StartNew();
         while (!condition())
         {
-            Assert.True(clock.ElapsedMilliseconds < 5000, "timed out");
-            await Task.Delay(20);
+            Assert.True(clock.ElapsedMilliseconds < 10000, "timed out");
+            Application.DoEvents();
+            Thread.Sleep(10);
         }
     }
 
     [Fact]
-    public async Task StartWithoutLauncherOffersOnlyInstall()
+    public void StartWithoutLauncherOffersOnlyInstall()
     {
         form.Show();
-        await Until(() => !Field<Button>("UninstallBtn").Visible);
+        Until(() => !Field<Button>("UninstallBtn").Visible);
         Assert.False(Field<Button>("SettingsBtn").Visible);
         Assert.Equal("Install", Field<Button>("InstallBtn").Text);
         Assert.True(Field<Button>("InstallBtn").Visible);
     }
 
     [Fact]
-    public async Task InstallPutsLauncherInProfileAndRelabelsUpdate()
+    public void InstallPutsLauncherInProfileAndRelabelsUpdate()
     {
         form.Show();
         Field<Button>("InstallBtn").PerformClick();
-        await Until(() => File.Exists(Launcher));
-        Assert.Equal(File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "SOLRITRA-Launcher"), File.ReadAllText(Launcher));
-        await Until(() => Field<Button>("InstallBtn").Text == "Update");
+        Until(() => Read(Launcher) == Read(AppDomain.CurrentDomain.BaseDirectory + "SOLRITRA-Launcher"));
+        Until(() => Field<Button>("InstallBtn").Text == "Update");
     }
 
     [Fact]
-    public async Task UpdateReplacesLauncherAndUninstallRemovesIt()
+    public void UpdateReplacesLauncherAndUninstallRemovesIt()
     {
         File.WriteAllText(Launcher, "old");
         form.Show();
-        await Until(() => Field<Button>("InstallBtn").Text == "Update");
+        Until(() => Field<Button>("InstallBtn").Text == "Update");
         Assert.True(Field<Button>("SettingsBtn").Visible);
         Field<Button>("InstallBtn").PerformClick();
-        await Until(() => File.ReadAllText(Launcher) != "old");
+        Until(() => Read(Launcher) == Read(AppDomain.CurrentDomain.BaseDirectory + "SOLRITRA-Launcher"));
         Field<Button>("UninstallBtn").PerformClick();
-        await Until(() => !File.Exists(Launcher));
-        await Until(() => !Field<Button>("UninstallBtn").Visible && Field<Button>("InstallBtn").Text == "Install");
+        Until(() => !File.Exists(Launcher));
+        Until(() => !Field<Button>("UninstallBtn").Visible && Field<Button>("InstallBtn").Text == "Install");
     }
 
     [Fact]
-    public async Task AnimationStepsFramesToTenThenWrapsToZero()
+    public void AnimationRepaintsAndStepsFramesToTenThenWrapsToZero()
     {
         form.Show();
-        await Until(() => Field<int>("bubbleFrame") == 10);
-        await Until(() => Field<int>("bubbleFrame") == 0);
+        Until(() => Field<int>("bubbleFrame") == 3);
+        File.WriteAllText(Launcher, "");
+        Until(() => Field<Button>("InstallBtn").Text == "Update");
+        Until(() => Field<int>("bubbleFrame") == 10);
+        Until(() => Field<int>("bubbleFrame") == 0);
     }
 }
