@@ -41,9 +41,12 @@ namespace CyraRel
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             // Banner is stretched to the form width at a fixed 112 pixel height.
-            e.Graphics.DrawImage(new Bitmap(File.OpenRead($"{AppDomain.CurrentDomain.BaseDirectory}background.png")), 0, 0, Width, 112);
+            using var background = new Bitmap($"{AppDomain.CurrentDomain.BaseDirectory}background.png");
+            e.Graphics.DrawImage(background, 0, 0, Width, 112);
 
-            using var bubble = new Bitmap(File.OpenRead($"{AppDomain.CurrentDomain.BaseDirectory}/Images/bubble{bubbleFrame}.png"));
+            // A missing frame is skipped; AnimateBubbleAsync waits for it.
+            if (!File.Exists($"{AppDomain.CurrentDomain.BaseDirectory}/Images/bubble{bubbleFrame}.png")) return;
+            using var bubble = new Bitmap($"{AppDomain.CurrentDomain.BaseDirectory}/Images/bubble{bubbleFrame}.png");
             // Centers the frame horizontally, e.g. form width 400 and bubble width 100 give x =
             // 150.
             e.Graphics.DrawImage(bubble, Width / 2 - bubble.Width / 2, 0);
@@ -74,7 +77,7 @@ namespace CyraRel
             {
                 // If the current frame's image is missing, wait and retry the same frame without
                 // advancing.
-                using (var bubble = File.Exists($"{AppDomain.CurrentDomain.BaseDirectory}/Images/bubble{bubbleFrame}.png") ? new Bitmap(File.OpenRead($"{AppDomain.CurrentDomain.BaseDirectory}/Images/bubble{bubbleFrame}.png")) : null)
+                using (var bubble = File.Exists($"{AppDomain.CurrentDomain.BaseDirectory}/Images/bubble{bubbleFrame}.png") ? new Bitmap($"{AppDomain.CurrentDomain.BaseDirectory}/Images/bubble{bubbleFrame}.png") : null)
                 {
                     if (bubble == null)
                     {

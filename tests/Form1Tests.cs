@@ -21,10 +21,8 @@ public class Form1Tests : IDisposable
 
     private T Field<T>(string name) => (T)typeof(Form1).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
 
-    private static string Read(string path)
-    {
-        try { return File.ReadAllText(path); } catch (IOException) { return null; }
-    }
+    // Compares lengths alone, since a read that is open while Mono's File.Copy opens the launcher makes the copy fail.
+    private static bool Installed() => File.Exists(Launcher) && new FileInfo(Launcher).Length == new FileInfo(AppDomain.CurrentDomain.BaseDirectory + "SOLRITRA-Launcher").Length;
 
     private static void Until(Func<bool> condition)
     {
@@ -52,7 +50,7 @@ public class Form1Tests : IDisposable
     {
         form.Show();
         Field<Button>("InstallBtn").PerformClick();
-        Until(() => Read(Launcher) == Read(AppDomain.CurrentDomain.BaseDirectory + "SOLRITRA-Launcher"));
+        Until(Installed);
         Until(() => Field<Button>("InstallBtn").Text == "Update");
     }
 
@@ -64,7 +62,7 @@ public class Form1Tests : IDisposable
         Until(() => Field<Button>("InstallBtn").Text == "Update");
         Assert.True(Field<Button>("SettingsBtn").Visible);
         Field<Button>("InstallBtn").PerformClick();
-        Until(() => Read(Launcher) == Read(AppDomain.CurrentDomain.BaseDirectory + "SOLRITRA-Launcher"));
+        Until(Installed);
         Field<Button>("UninstallBtn").PerformClick();
         Until(() => !File.Exists(Launcher));
         Until(() => !Field<Button>("UninstallBtn").Visible && Field<Button>("InstallBtn").Text == "Install");
@@ -73,10 +71,27 @@ public class Form1Tests : IDisposable
     [Fact]
     public void AnimationRepaintsAndStepsFramesToTenThenWrapsToZero()
     {
-        form.Show();
-        Until(() => Field<int>("bubbleFrame") == 3);
-        File.WriteAllText(Launcher, "");
-        Until(() => Field<Button>("InstallBtn").Text == "Update");
+        var frame = AppDomain.CurrentDomain.BaseDirectory + "Images/bubble5.png";
+        Exception painted = null;
+        ThreadExceptionEventHandler record = (s, e) => painted = e.Exception;
+        Application.ThreadException += record;
+        File.Move(frame, frame + ".gone");
+        try
+        {
+            form.Show();
+            Until(() => Field<int>("bubbleFrame") == 3);
+            File.WriteAllText(Launcher, "");
+            Until(() => Field<Button>("InstallBtn").Text == "Update");
+            Until(() => Field<int>("bubbleFrame") == 5);
+            var clock = Stopwatch.StartNew();
+            Until(() => clock.ElapsedMilliseconds > 300);
+            Assert.Null(painted);
+        }
+        finally
+        {
+            Application.ThreadException -= record;
+            File.Move(frame + ".gone", frame);
+        }
         Until(() => Field<int>("bubbleFrame") == 10);
         Until(() => Field<int>("bubbleFrame") == 0);
     }
