@@ -108,13 +108,11 @@ namespace CyraRel
             // installer.
             if(action == "Uninstall")
             {
-                var ui = new Uninstaller();
-                await ui.RunAsync();
+                await new Uninstaller().RunAsync();
                 return;
             }
 
-            var installer = new Installer();
-            await installer.RunAsync();
+            await new Installer().RunAsync();
         }
     }
 }
